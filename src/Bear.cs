@@ -270,8 +270,8 @@ public class Bear : MonoBehaviour {
             {
                 crossbutton.SetActive(true);
                 circleclose.SetActive(true);
-                // Set to zero each frame while the hint is up. The ramp below then adds 0.03 in
-                // the same frame.
+                // Set to zero each frame while the hint is up. The ramp below leaves a full stop
+                // alone, so the game stands still until the cross is tapped.
                 Time.timeScale = 0;
             }
 
@@ -279,9 +279,9 @@ public class Bear : MonoBehaviour {
             // Speed follows the larger joystick axis. With speed 5 and stick (0.3, -0.8),
             // finalSpeed is 4, and the negative y drives the bear backward.
             this.finalSpeed = speed * ((joyPostion.x > joyPostion.y) ? joyPostion.x : joyPostion.y);
-            // Restores time after a slowdown at 0.03 per frame. From 0.6 it takes 14 frames, and
-            // the 1.02 result is clamped to 1.
-            if (Time.timeScale < 1.0f)
+            // Restores time after a slowdown at 0.03 per frame, but not after the hint's full stop.
+            // From 0.6 it takes 14 frames, and the 1.02 result is clamped to 1.
+            if (Time.timeScale > 0f && Time.timeScale < 1.0f)
             {
                 Time.timeScale += 0.03f;
                 if (Time.timeScale > 1.0f)
