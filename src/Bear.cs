@@ -306,6 +306,11 @@ public class Bear : MonoBehaviour {
             // vertical motion comes only from this Move call.
             moveDirection.y -= 13 * Time.deltaTime;
             character.Move(moveDirection * Time.deltaTime);
+            // Standing on the ground gathers no fall speed.
+            if (character.isGrounded)
+            {
+                moveDirection.y = 0;
+            }
 
           
             // Stick y between 0 and 0.5 walks, 0.5 or more runs, and exactly 0 idles.
@@ -345,22 +350,22 @@ public class Bear : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Casts from 0.45 above the origin. A surface below within 2.5 plays run. Failing that,
-    /// something ahead within 2.5 plays jumpAttack and slows time to 0.6. Returns true whenever
-    /// either ray hits.
+    /// Casts from 0.45 above the origin. Water below within 2.5 plays run; other ground below
+    /// leaves the clip to the caller. With nothing below, something ahead within 2.5 plays
+    /// jumpAttack and slows time to 0.6. Returns true when it chose a clip.
     /// </summary>
     public bool CheckRaycasting()
     {
         Vector3 headRay = new Vector3(transform.position.x, transform.position.y+0.45f, transform.position.z);
         if (Physics.Raycast(headRay, transform.TransformDirection(Vector3.down), out hit, 2.5f))
         {
-            BearObject.animation.CrossFade("run");
             if (hit.transform.tag == "water")
             {
+                BearObject.animation.CrossFade("run");
                 return true;
             }
             
-            return true;
+            return false;
         }
         else if (Physics.Raycast(headRay, transform.TransformDirection(Vector3.forward), out hit, 2.5f))
         {

@@ -68,6 +68,10 @@ public class BearTests
         Assert.True(bear.transform.position.y > 1);
         Frames(60);
         Assert.Equal(1f, bear.transform.position.y, 4);
+        // Standing gathers no fall speed: off the ground, the bear drops from rest.
+        GameObject.Find("Ground").SetActive(false);
+        Engine.Frame();
+        Assert.Equal(1 - 13 * 0.02f * 0.02f, bear.transform.position.y, 4);
     }
 
     [Fact]
@@ -148,7 +152,7 @@ public class BearTests
     {
         Stick(0, 0.3f);
         Engine.Frame();
-        Assert.True(bear.BearObject.animation.IsPlaying("run"));
+        Assert.True(bear.BearObject.animation.IsPlaying("walk"));
         GameObject.Find("Ground").SetActive(false);
         Engine.Frame();
         Assert.True(bear.BearObject.animation.IsPlaying("walk"));

@@ -40,12 +40,16 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A box that moves as told, but stands on the first solid box below it.
+    /// A box that moves as told, but stands on the first solid box below it; isGrounded tells
+    /// whether the last Move stopped on one.
     /// </summary>
     public class CharacterController : Collider
     {
+        public bool isGrounded { get; private set; }
+
         public void Move(Vector3 motion)
         {
+            float fall = motion.y;
             if (motion.y < 0)
             {
                 float bottom = Edge(1, -1);
@@ -57,6 +61,7 @@ namespace UnityEngine
                     }
                 }
             }
+            isGrounded = motion.y > fall;
             transform.position += motion;
         }
 
