@@ -40,7 +40,7 @@ public class Bear : MonoBehaviour {
         // A scene object named "JumpButton" with a DialogButton must exist before Start.
         jumpButton = GameObject.Find("JumpButton").GetComponent<DialogButton>();
         
-        jumpButton.TouchDown_Click_Event += JumbButton_OnClick;
+        jumpButton.TouchDown_Click_Event += JumpButton_OnClick;
         // NameToLayer gives a layer index. The shift turns it into the bitmask OverlapSphere
         // expects.
         enemyLayer = 1 << LayerMask.NameToLayer("EnemyLayer");
@@ -58,7 +58,7 @@ public class Bear : MonoBehaviour {
     /// <summary>
     /// Sets the upward speed that the gravity step in Update then decays.
     /// </summary>
-    public void JumbButton_OnClick(GameObject sender)
+    public void JumpButton_OnClick(GameObject sender)
     {
         moveDirection.y = jumpSpeed;
 		BearObject.animation.CrossFade("2LegsBiteAttack");
@@ -275,10 +275,10 @@ public class Bear : MonoBehaviour {
                 Time.timeScale = 0;
             }
 
-            Vector2 joyPostion = new Vector2(Mathf.Abs(moveJoystick.GetPosition().x), Mathf.Abs(moveJoystick.GetPosition().y));
+            Vector2 joyPosition = new Vector2(Mathf.Abs(moveJoystick.GetPosition().x), Mathf.Abs(moveJoystick.GetPosition().y));
             // Speed follows the larger joystick axis. With speed 5 and stick (0.3, -0.8),
             // finalSpeed is 4, and the negative y drives the bear backward.
-            this.finalSpeed = speed * ((joyPostion.x > joyPostion.y) ? joyPostion.x : joyPostion.y);
+            this.finalSpeed = speed * ((joyPosition.x > joyPosition.y) ? joyPosition.x : joyPosition.y);
             // Restores time after a slowdown at 0.03 per frame, but not after the hint's full stop.
             // From 0.6 it takes 14 frames, and the 1.02 result is clamped to 1.
             if (Time.timeScale > 0f && Time.timeScale < 1.0f)
