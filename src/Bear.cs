@@ -93,7 +93,7 @@ public class Bear : MonoBehaviour {
             // Enemies within 15 units drive attack logic. Obstacles within 25 units raise the
             // hint. Both sphere tests rerun every frame from the bear's position.
             Collider[] hitColliders = Physics.OverlapSphere(BearObject.transform.position, 15f, enemyLayer);
-            Collider[] hitColliders2 = Physics.OverlapSphere(BearObject.transform.position, 25f, obstaclelayer);
+            Collider[] obstacleColliders = Physics.OverlapSphere(BearObject.transform.position, 25f, obstaclelayer);
             if (hitColliders.Length > 0)
             {
                 for (int i = 0; i < hitColliders.Length; i++)
@@ -266,7 +266,7 @@ public class Bear : MonoBehaviour {
             }
             // The show flag latches after the cross is tapped, so the obstacle hint appears at
             // most once per scene load.
-            if (hitColliders2.Length > 0 && show==false)
+            if (obstacleColliders.Length > 0 && show==false)
             {
                 crossbutton.SetActive(true);
                 circleclose.SetActive(true);
@@ -289,11 +289,11 @@ public class Bear : MonoBehaviour {
                     Time.timeScale = 1.0f;
                 }
             }
-            Vector3 tmp = transform.TransformDirection(Vector3.forward);
+            Vector3 forward = transform.TransformDirection(Vector3.forward);
             if (moveJoystick.GetPosition().y < 0)
-                character.SimpleMove(tmp * (-finalSpeed));
+                character.SimpleMove(forward * (-finalSpeed));
             else
-                character.SimpleMove(tmp * finalSpeed);
+                character.SimpleMove(forward * finalSpeed);
             // Turn is the raw x value in degrees per frame, so turn rate scales with frame rate.
             transform.Rotate(0, moveJoystick.GetPosition().x, 0);
            
