@@ -117,9 +117,6 @@ public class Bear : MonoBehaviour {
                                 // Disabling Way_Points first stops the patrol from turning the
                                 // predator away again in the same frame.
                                 hitColliders[i].gameObject.transform.LookAt(BearObject.transform);
-                                Vector3 temp = new Vector3(BearObject.transform.position.x, hitColliders[i].gameObject.transform.position.y
-                                                                , BearObject.transform.position.z);
-                                Vector3 tempOut = Vector3.MoveTowards(hitColliders[i].gameObject.transform.position, temp, 0.001f * Time.deltaTime);
                                 hitColliders[i].gameObject.animation.Play("bite");
                             }
 
@@ -127,9 +124,6 @@ public class Bear : MonoBehaviour {
                             {
                                 hitColliders[i].GetComponent<Way_Points>().enabled = false;
                                 hitColliders[i].gameObject.transform.LookAt(BearObject.transform);
-                                Vector3 temp = new Vector3(BearObject.transform.position.x, hitColliders[i].gameObject.transform.position.y
-                                                                , BearObject.transform.position.z);
-                                Vector3 tempOut = Vector3.MoveTowards(hitColliders[i].gameObject.transform.position, temp, 0.001f * Time.deltaTime);
                                 hitColliders[i].gameObject.animation.Play("Attack");
                             }
                         }
@@ -148,9 +142,6 @@ public class Bear : MonoBehaviour {
                             {
                                 hitColliders[i].GetComponent<Way_Points>().enabled = false;
                                 hitColliders[i].gameObject.transform.LookAt(BearObject.transform);
-                                Vector3 temp = new Vector3(BearObject.transform.position.x, hitColliders[i].gameObject.transform.position.y
-                                                                , BearObject.transform.position.z);
-                                Vector3 tempOut = Vector3.MoveTowards(hitColliders[i].gameObject.transform.position, temp, 0.001f * Time.deltaTime);
                                 hitColliders[i].gameObject.animation.Play("bite");
                             }
 
@@ -158,9 +149,6 @@ public class Bear : MonoBehaviour {
                             {
                                 hitColliders[i].GetComponent<Way_Points>().enabled = false;
                                 hitColliders[i].gameObject.transform.LookAt(BearObject.transform);
-                                Vector3 temp = new Vector3(BearObject.transform.position.x, hitColliders[i].gameObject.transform.position.y
-                                                                , BearObject.transform.position.z);
-                                Vector3 tempOut = Vector3.MoveTowards(hitColliders[i].gameObject.transform.position, temp, 0.001f * Time.deltaTime);
                                 hitColliders[i].gameObject.animation.Play("Attack");
                             }
                         }
@@ -179,9 +167,6 @@ public class Bear : MonoBehaviour {
                                 Debug.Log("Hipo found");
                                 hitColliders[i].GetComponent<Way_Points>().enabled = false;
                                 hitColliders[i].gameObject.transform.LookAt(BearObject.transform);
-                                Vector3 temp = new Vector3(BearObject.transform.position.x, hitColliders[i].gameObject.transform.position.y
-                                                                , BearObject.transform.position.z);
-                                Vector3 tempOut = Vector3.MoveTowards(hitColliders[i].gameObject.transform.position, temp, 0.001f * Time.deltaTime);
                                 hitColliders[i].gameObject.animation.Play("bite");
                             }
 
@@ -189,9 +174,6 @@ public class Bear : MonoBehaviour {
                             {
                                 hitColliders[i].GetComponent<Way_Points>().enabled = false;
                                 hitColliders[i].gameObject.transform.LookAt(BearObject.transform);
-                                Vector3 temp = new Vector3(BearObject.transform.position.x, hitColliders[i].gameObject.transform.position.y
-                                                                , BearObject.transform.position.z);
-                                Vector3 tempOut = Vector3.MoveTowards(hitColliders[i].gameObject.transform.position, temp, 0.001f * Time.deltaTime);
                                 hitColliders[i].gameObject.animation.Play("Attack");
                             }
                         
